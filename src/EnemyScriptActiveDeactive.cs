@@ -8,7 +8,7 @@ using      UnityEngine;
 public class EnemyScriptActiveDeactive      : MonoBehaviour
 {
         public	PatrolBehavior		patrolScript;
-        public	StaticEnemyAI		AIscript;
+        public	StaticEnemyAI1		AIscript;
 
         public	Transform			player;
 		public	Transform			enemy;
@@ -32,7 +32,7 @@ public class EnemyScriptActiveDeactive      : MonoBehaviour
 		
 		// A playing death clip keeps the chase AI on even out of range; the clips are read from
 		// this object's Animation.
-		if(   Vector3.Distance(enemy.position, player.position) < StaticEnemyAI.enemyActivationDistance
+		if(   Vector3.Distance(enemy.position, player.position) < StaticEnemyAI1.enemyActivationDistance
 		   || this.GetComponent<Animation>().IsPlaying("Daying_on_belt") 
 		   || this.GetComponent<Animation>().IsPlaying("Daying_on_back") 
 		   || this.GetComponent<Animation>().IsPlaying("MG_Die_on_back") 

@@ -58,7 +58,7 @@ public class StaticEnemyAI1 : MonoBehaviour
         public 	GameObject			flame;
 		public	GameObject			parachute;
         
-		public PlayerProperties PlayerPropertiesVar;        
+		public GameController PlayerPropertiesVar;        
         public 	Transform			bullet;             // Assign a bullet object to this in the editor
         public 	Transform			bulletPosition;     //Os the mini tank use to shoot from
         public 	AudioClip			enemyAudio;
@@ -100,7 +100,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 		
 		// While a hit or fall clip plays and the player lives, the enemy idles and returns early,
 		// so it neither moves nor fires that frame.
-		if((model.transform.GetComponent<Animation>().IsPlaying("hit1") || model.transform.GetComponent<Animation>().IsPlaying("fallBack") || model.transform.GetComponent<Animation>().IsPlaying("fallToFace")) && PlayerProperties.playerHealth>0)
+		if((model.transform.GetComponent<Animation>().IsPlaying("hit1") || model.transform.GetComponent<Animation>().IsPlaying("fallBack") || model.transform.GetComponent<Animation>().IsPlaying("fallToFace")) && GameController.playerHealth>0)
 		{
 		
 		  

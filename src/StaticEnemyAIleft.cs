@@ -99,7 +99,7 @@ public class StaticEnemyAIleft : MonoBehaviour
 			My_Animator.SetBool ("attack", false);
 			My_Animator.SetBool ("run_attack", false);
 		}
-		if(PlayerFire.isPause)
+		if(GameController.isPause)
 		{
 			My_Animator.SetBool ("attack", false);
 			My_Animator.SetBool ("run_attack", false);
