@@ -29,6 +29,7 @@ public static class Program
 		Host.Levels.Add(() => { });
 		Host.Levels.Add(PlayLevel.Build);
 		Application.LoadLevel(1);
+		Host.Hold(new KeyCode[0]);
 		Host.RunFrame();
 		soundsShown = Host.Sounds.Count;
 	}
