@@ -58,35 +58,9 @@ public static class PlayLevel
 		game.Disable_Control = Make("Disable_Control", new Vector3(0, 0, 0));
 
 		// One enemy of each side, its AI off until its CodeActivation wakes it.
-		GameObject centre = Enemy("EnemyC", new Vector3(0, 0, 12), "Enemy");
-		centre.AddComponent<BodyPartHit>();
-		var centreAI = centre.AddComponent<StaticEnemyAIC>();
-		centreAI.enabled = false;
-		centreAI.model = centreAI.enemyForDist = centre.transform;
-		centreAI.zombieAttack1 = centreAI.zombieAttack2 = Sound("zombie attack");
-		var centreWake = centre.AddComponent<CodeActivation>();
-		centreWake.AIscript = centreAI;
-		centreWake.enemy = centre.transform;
-
-		GameObject left = Enemy("EnemyL", new Vector3(-3, 0, 12), "EnemyL");
-		left.AddComponent<BodyPartHitL>();
-		var leftAI = left.AddComponent<StaticEnemyAIleft>();
-		leftAI.enabled = false;
-		leftAI.model = leftAI.enemyForDist = left.transform;
-		leftAI.zombieAttack1 = leftAI.zombieAttack2 = Sound("zombie attack");
-		var leftWake = left.AddComponent<CodeActivationleft>();
-		leftWake.AIscript = leftAI;
-		leftWake.enemy = left.transform;
-
-		GameObject right = Enemy("EnemyR", new Vector3(3, 0, 12), "EnemyR");
-		right.AddComponent<BodyPartHitR>();
-		var rightAI = right.AddComponent<StaticEnemyAIright>();
-		rightAI.enabled = false;
-		rightAI.model = rightAI.enemyForDist = right.transform;
-		rightAI.zombieAttack1 = rightAI.zombieAttack2 = Sound("zombie attack");
-		var rightWake = right.AddComponent<CodeActivationright>();
-		rightWake.AIscript = rightAI;
-		rightWake.enemy = right.transform;
+		Side("EnemyC", 0, "Enemy", typeof(StaticEnemyAIC), typeof(CodeActivation), typeof(BodyPartHit));
+		Side("EnemyL", -3, "EnemyL", typeof(StaticEnemyAIleft), typeof(CodeActivationleft), typeof(BodyPartHitL));
+		Side("EnemyR", 3, "EnemyR", typeof(StaticEnemyAIright), typeof(CodeActivationright), typeof(BodyPartHitR));
 
 		// The zombie: faces the truck, patrols while far, and its AI fires minitank bullets when near.
 		GameObject zombie = Enemy("Zombie", new Vector3(0, 0, 60), "Untagged");
@@ -162,6 +136,19 @@ public static class PlayLevel
 		g.AddComponent<Animation>();
 		g.AddComponent<AudioSource>();
 		return g;
+	}
+
+	/// <summary>The three sides' scripts are copies of one another with like-named fields.</summary>
+	static void Side(string name, float x, string tag, System.Type ai, System.Type activation, System.Type bodyPart)
+	{
+		GameObject g = Enemy(name, new Vector3(x, 0, 12), tag);
+		g.AddComponent(bodyPart);
+		dynamic brain = g.AddComponent(ai), wake = g.AddComponent(activation);
+		brain.enabled = false;
+		brain.model = brain.enemyForDist = g.transform;
+		brain.zombieAttack1 = brain.zombieAttack2 = Sound("zombie attack");
+		wake.AIscript = brain;
+		wake.enemy = g.transform;
 	}
 
 	static SphereCollider Sphere(GameObject g, float radius)

@@ -65,18 +65,13 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) => Destroy(obj, 0);
 
-		/// <summary>Removes obj after t game seconds (at once for 0); children go with their parent.</summary>
+		/// <summary>Removes the object obj after t game seconds (at once for 0); children go with their parent.</summary>
 		public static void Destroy(Object obj, float t)
 		{
 			if (t > 0)
 				Host.Later(t, obj, () => Destroy(obj, 0));
-			else if (obj is GameObject gameObject)
-				gameObject.Remove();
-			else if (obj is Component component)
-			{
-				component.destroyed = true;
-				component.gameObject.components.Remove(component);
-			}
+			else
+				((GameObject)obj).Remove();
 		}
 	}
 #pragma warning restore CS0660, CS0661
@@ -98,7 +93,7 @@ namespace UnityEngine
 		public Transform transform => (Transform)components[0];
 		public GameObject gameObject => this;
 		public bool activeSelf => active;
-		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		internal bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value) => active = value;
 
@@ -143,7 +138,7 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
 
-		internal override bool Gone => destroyed || gameObject.destroyed;
+		internal override bool Gone => gameObject.destroyed;
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 

@@ -39,7 +39,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1;
 		// Kept as set: there is no ground, so gravity is not simulated, and constraints are not applied.
 		public bool useGravity = true;
 		public RigidbodyConstraints constraints;
@@ -50,8 +49,8 @@ namespace UnityEngine
 		/// <summary>Moves the body there in the next physics step.</summary>
 		public void MovePosition(Vector3 position) => target = position;
 
-		/// <summary>A force over one 1/60 s step.</summary>
-		public void AddForce(Vector3 force) => velocity += force / mass / 60;
+		/// <summary>A force over one 1/60 s step, on a mass of 1.</summary>
+		public void AddForce(Vector3 force) => velocity += force / 60;
 	}
 
 	public class Collision
@@ -89,8 +88,6 @@ namespace UnityEngine
 		{
 			if (ignore)
 				ignored.UnionWith(new[] { (collider1, collider2), (collider2, collider1) });
-			else
-				ignored.ExceptWith(new[] { (collider1, collider2), (collider2, collider1) });
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray.origin, ray.direction, out hitInfo);
@@ -181,7 +178,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
+		const float fieldOfView = 60;
 
 		/// <summary>The camera of the active object tagged "MainCamera".</summary>
 		public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
