@@ -12,9 +12,8 @@ namespace UnityEngine
 	public class Object
 	{
 		public string name;
-		internal bool destroyed;
 
-		internal virtual bool Gone => destroyed;
+		internal virtual bool Gone => false;
 
 		// A destroyed object equals null and is false as a bool.
 		public static implicit operator bool(Object o) => !(o is null) && !o.Gone;
@@ -79,7 +78,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		public string tag = "Untagged";
-		internal bool active = true;
+		internal bool active = true, destroyed;
 		internal readonly List<Component> components = new List<Component>();
 
 		/// <summary>A new object is in the scene, with a Transform.</summary>
@@ -119,6 +118,8 @@ namespace UnityEngine
 		public static GameObject Find(string name) => Host.Scene.FirstOrDefault(g => g.name == name);
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Host.Scene.Where(g => g.tag == tag).ToArray();
+
+		internal override bool Gone => destroyed;
 
 		internal void Remove()
 		{
