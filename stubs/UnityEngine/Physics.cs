@@ -20,6 +20,14 @@ namespace UnityEngine
 
 		internal Vector3 Centre => transform.position + transform.rotation * center;
 
+		// A clone starts its own path where it is put, not where the original last was.
+		internal override Component Clone(GameObject to)
+		{
+			var copy = (SphereCollider)base.Clone(to);
+			copy.lastCenter = null;
+			return copy;
+		}
+
 		/// <summary>The rigidbody on this object or its nearest ancestor that has one.</summary>
 		internal Rigidbody Body
 		{
@@ -45,6 +53,14 @@ namespace UnityEngine
 		internal Vector3? target;
 
 		public Vector3 position => transform.position;
+
+		// A clone does not inherit the original's pending MovePosition.
+		internal override Component Clone(GameObject to)
+		{
+			var copy = (Rigidbody)base.Clone(to);
+			copy.target = null;
+			return copy;
+		}
 
 		/// <summary>Moves the body there in the next physics step.</summary>
 		public void MovePosition(Vector3 position) => target = position;
