@@ -92,6 +92,8 @@ public class GameController      : MonoBehaviour
 		{
 		Time.timeScale=1;
 		GetComponent<AudioSource>().enabled=true;
+		PlayerPrefs.SetInt("Score_Off",0);
+		Disable_Control.SetActive (true);
 		}
 		
 		

@@ -209,6 +209,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 		return;
 		
 		model.GetComponent<Animation>().Play(attackAnim.name);
+		if(!IsInvoking("Spark"))
 		Invoke("Spark",0.5f);
 		GetComponent<Rigidbody>().useGravity=true;
 		

@@ -92,22 +92,25 @@ public class StaticEnemyAIC : MonoBehaviour
 			My_Animator.SetTrigger ("Die");
 			PlayerPrefs.SetInt("die_onfireS",0);
 		}
-		// These checks only clear the animation flags. The distance logic below still runs this
-		// frame and can set them again.
+		// These checks clear the animation flags and end the update, so a stopped, paused or beaten
+		// enemy neither moves nor deals damage.
 		if(SniperEnemyAI.enemiesStop)
 		{
 			My_Animator.SetBool ("attack", false);
 			My_Animator.SetBool ("run_attack", false);
+			return;
 		}
 		if(GameController.isPause)
 		{
 			My_Animator.SetBool ("attack", false);
 			My_Animator.SetBool ("run_attack", false);
+			return;
 		}
 		if(GameController.playerHealth <= 0)
 		{
 			My_Animator.SetBool ("attack", false);
 			My_Animator.SetBool ("run_attack", false);
+			return;
 		}
 		else
 		{

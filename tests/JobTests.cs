@@ -93,6 +93,16 @@ public class JobTests
 		Play("1");
 		Assert.Equal(health - 3.5f, GameController.playerHealth);
 		Assert.True(StaticEnemyAIC.isDrawBloodTexture);
+		SniperEnemyAI.enemiesStop = true;
+		health = GameController.playerHealth;
+		Play("30");
+		SniperEnemyAI.enemiesStop = false;
+		Assert.Equal(health, GameController.playerHealth);
+		Play("1 Escape");
+		health = GameController.playerHealth;
+		Play("30");
+		Assert.Equal(health, GameController.playerHealth);
+		Play("1 Escape");
 		Play("1 Set die_onfireS 1 Set die_onfireL 1 Set die_onfireR 1");
 		Assert.All(new[] { "EnemyC", "EnemyL", "EnemyR" }, e => Assert.Contains("Die", Get<Animator>(e).triggers));
 		Assert.Equal(0, PlayerPrefs.GetInt("die_onfireS") + PlayerPrefs.GetInt("die_onfireL") + PlayerPrefs.GetInt("die_onfireR"));
@@ -108,7 +118,7 @@ public class JobTests
 		Assert.True(Position("Zombie").z < 15);
 		printed += Printed("150");
 		Assert.True(Count("MinitankBullet(Clone)") > 0);
-		Assert.Contains("Spark", printed);
+		Assert.Single(printed.Split('\n'), l => l == "Spark");
 		Assert.Contains(Host.Sounds, s => s.StartsWith("zombie attack "));
 		Assert.Equal(1000, GameController.playerHealth);
 	}
@@ -171,6 +181,9 @@ public class JobTests
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(GameController.isPause);
 		Assert.NotNull(Find("Disable_Control"));
+		Play("1 Escape", "1", "1 Escape");
+		Assert.NotNull(Find("Disable_Control"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Score_Off"));
 		Play("30 W", "1 Click 100 100");
 		Assert.True(GameController.isPause);
 		Play("1 Click 1100 650", "1");
@@ -191,6 +204,9 @@ public class JobTests
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(1, PlayerPrefs.GetInt("GameOver1"));
 		Assert.True(Drawn("texBGO"));
+		float health = GameController.playerHealth;
+		Play("30");
+		Assert.Equal(health, GameController.playerHealth);
 		Play("1 Click 1100 550", "1");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(1000, GameController.playerHealth);

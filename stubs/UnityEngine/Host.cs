@@ -24,7 +24,7 @@ namespace UnityEngine
 		internal static HashSet<KeyCode> heldBefore = new HashSet<KeyCode>();
 		internal static (float x, float y)? click;
 		internal static int pendingLevel = -1;
-		static readonly List<(double due, Object owner, Action action)> timers = new List<(double, Object, Action)>();
+		static readonly List<(double due, Object owner, Action action, string method)> timers = new List<(double, Object, Action, string)>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		/// <summary>The active objects of the scene.</summary>
@@ -83,7 +83,9 @@ namespace UnityEngine
 				Load();
 		}
 
-		internal static void Later(float seconds, Object owner, Action action) => timers.Add((Time.now + seconds, owner, action));
+		internal static void Later(float seconds, Object owner, Action action, string method = null) => timers.Add((Time.now + seconds, owner, action, method));
+
+		internal static bool Pending(Object owner, string method) => timers.Any(t => ReferenceEquals(t.owner, owner) && t.method == method);
 
 		static List<MonoBehaviour> Scripts() => Scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 

@@ -171,7 +171,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the method of that name after time game seconds (0: after this frame's Updates).</summary>
-		public void Invoke(string methodName, float time) => Host.Later(time, this, () => Host.Send(this, methodName));
+		public void Invoke(string methodName, float time) => Host.Later(time, this, () => Host.Send(this, methodName), methodName);
+
+		/// <summary>Whether an Invoke of that method is still pending.</summary>
+		public bool IsInvoking(string methodName) => Host.Pending(this, methodName);
 
 		/// <summary>Runs to the first yield at once; a WaitForSeconds resumes it after that many game seconds.</summary>
 		public void StartCoroutine(IEnumerator routine)
