@@ -98,12 +98,12 @@ public static class PlayLevel
 			Sphere(Make("Surface_" + surfaces[i], new Vector3(across[i], 0, 30), null, surfaces[i]), 2);
 
 		// The wave spawner, its twelve enemy prefabs and its eighteen spawn points.
-		var waves = Make("d", new Vector3(0, 0, 0)).AddComponent<d>();
+		var waves = Make("WaveSpawner", new Vector3(0, 0, 0)).AddComponent<WaveSpawner>();
 		for (int i = 1; i <= 12; i++)
 		{
 			GameObject prefab = Prefab("WaveEnemy" + i);
 			prefab.tag = "Enemy";
-			typeof(d).GetField("enemy" + i).SetValue(waves, prefab);
+			typeof(WaveSpawner).GetField("enemy" + i).SetValue(waves, prefab);
 		}
 		for (int i = 1; i <= 18; i++)
 			Make("Enemy_Origin_pt" + i, new Vector3(2 * i - 19, 0, 40));

@@ -7,7 +7,7 @@ using UnityEngine;
 		/// one.
 		/// </summary>
 		[Serializable]
-		public class d : MonoBehaviour
+		public class WaveSpawner : MonoBehaviour
 		{
 			public GameObject enemy1;
 			public GameObject enemy2;
