@@ -80,26 +80,25 @@ using UnityEngine;
 			{
 				// These checks run every frame, so each wave method must clear its own bool and
 				// key, or it would fire again on the next frame.
-				bool flag = true;
 				// Each key must match exactly the string its wave method clears and whatever else
 				// sets it to 1.
-				if (PlayerPrefs.GetInt("Wave_onet") == 1 && wave_oneb == flag)
+				if (PlayerPrefs.GetInt("Wave_onet") == 1 && wave_oneb)
 					Invoke("TopEnemyInvoke1", 0f);
-				if (PlayerPrefs.GetInt("wave_twot") == 1 && wave_twob == flag)
+				if (PlayerPrefs.GetInt("wave_twot") == 1 && wave_twob)
 					Invoke("TopEnemyInvoke2", 0f);
-				if (PlayerPrefs.GetInt("wave_threet") == 1 && wave_threeb == flag)
+				if (PlayerPrefs.GetInt("wave_threet") == 1 && wave_threeb)
 					Invoke("TopEnemyInvoke3", 0f);
-				if (PlayerPrefs.GetInt("wave_fourt") == 1 && wave_fourb == flag)
+				if (PlayerPrefs.GetInt("wave_fourt") == 1 && wave_fourb)
 					Invoke("TopEnemyInvoke4", 0f);
-				if (PlayerPrefs.GetInt("wave_fivet") == 1 && wave_fiveb == flag)
+				if (PlayerPrefs.GetInt("wave_fivet") == 1 && wave_fiveb)
 					Invoke("TopEnemyInvoke5", 0f);
-				if (PlayerPrefs.GetInt("wave_sixt") == 1 && wave_sixb == flag)
+				if (PlayerPrefs.GetInt("wave_sixt") == 1 && wave_sixb)
 					Invoke("TopEnemyInvoke6", 0f);
-				if (PlayerPrefs.GetInt("wave_sevent") == 1 && wave_sevenb == flag)
+				if (PlayerPrefs.GetInt("wave_sevent") == 1 && wave_sevenb)
 					Invoke("TopEnemyInvoke7", 0f);
-				if (PlayerPrefs.GetInt("wave_eightt") == 1 && wave_eightb == flag)
+				if (PlayerPrefs.GetInt("wave_eightt") == 1 && wave_eightb)
 					Invoke("TopEnemyInvoke8", 0f);
-				if (PlayerPrefs.GetInt("wave_nine") == 1 && wave_nineb == flag)
+				if (PlayerPrefs.GetInt("wave_nine") == 1 && wave_nineb)
 					Invoke("TopEnemyInvoke9", 0f);
 			}
 
