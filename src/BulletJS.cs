@@ -22,7 +22,7 @@ public class BulletJS : MonoBehaviour
 		lifetime += Time.deltaTime;
 		// Removes the bullet once it has lived longer than maxLifetime seconds, which is 20 by
 		// default.
-		if (!(lifetime <= maxLifetime))
+		if (lifetime > maxLifetime)
 			Destroy(gameObject);
 	}
 
@@ -34,7 +34,7 @@ public class BulletJS : MonoBehaviour
 			// ClampForever holds the last fall pose until the enemy is removed two seconds later.
 			objectHit.gameObject.GetComponent<Animation>()["fallBack"].wrapMode = WrapMode.ClampForever;
 			objectHit.gameObject.GetComponent<Animation>().Play("fallBack", PlayMode.StopAll);
-			GameObject blood = (GameObject) Instantiate(bloodPrefab, objectHit.transform.position, objectHit.transform.rotation);
+			Instantiate(bloodPrefab, objectHit.transform.position, objectHit.transform.rotation);
 			Destroy(objectHit.gameObject, 2f);
 			Destroy(gameObject);
 			GameController.Score += 2;

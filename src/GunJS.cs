@@ -35,7 +35,6 @@ public class GunJS : MonoBehaviour
 
 	public virtual void SetTriggerState (bool fire)
 	{
-		GunJS _ = this;
 		// Only a change of trigger state acts. Pressing fires at once, and FixedUpdate keeps
 		// firing while the trigger is held.
 		if (fire != isFiring)
@@ -46,16 +45,15 @@ public class GunJS : MonoBehaviour
 				PlayerPrefs.SetInt("bullet_int", 1);
 				PlayerPrefs.SetInt("bullet_int1", 1);
 				PlayerPrefs.SetInt("gun_rotate", 1);
-				_.FireBullet();
+				FireBullet();
 			}
 		}
 	}
 
 	public virtual void FixedUpdate ()
 	{
-		GunJS _ = this;
 		if (isFiring)
-			_.FireBullet();
+			FireBullet();
 	}
 
 	public virtual void Reload ()
@@ -74,7 +72,7 @@ public class GunJS : MonoBehaviour
 	{
 		// No shot is fired while the Reload animation plays, and at most one per shotInterval
 		// seconds. The default of 0.1 allows ten per second.
-		if (!(GameObject.Find("WeaponAnimation").GetComponent<Animation>().IsPlaying("Reload")) && !(Time.time - lastShotTime < shotInterval))
+		if (!GameObject.Find("WeaponAnimation").GetComponent<Animation>().IsPlaying("Reload") && Time.time - lastShotTime >= shotInterval)
 		{
 			lastShotTime = Time.time;
 			GameObject.Find("WeaponAnimation").GetComponent<Animation>().Play("Fire", PlayMode.StopAll);
@@ -96,7 +94,7 @@ public class GunJS : MonoBehaviour
 					// bulletPrefab are assigned.
 					checkHit();
 					Rigidbody clone = (Rigidbody) Instantiate(bulletPrefab, gunPosition.position, Quaternion.identity);
-					clone.GetComponent<Rigidbody>().AddForce(transform.forward * 2);
+					clone.AddForce(transform.forward * 2);
 					// The clone is removed after three seconds, before BulletJS's default
 					// 20-second limit.
 					Destroy(clone.gameObject, 3f);
@@ -134,27 +132,27 @@ public class GunJS : MonoBehaviour
 		Debug.DrawLine(point.transform.position, hit.point, Color.red);
 		Debug.DrawRay(hit.point, reflected, Color.green);
 		// Nothing is spawned when the centre ray hits no collider.
-		if (!(Physics.Raycast(ray, out hit)))
+		if (!Physics.Raycast(ray, out hit))
 			return;
 		if (hit.collider.tag == "dirt")
 		{
-			GameObject dirt = (GameObject) Instantiate(prefabDirt, hit.point, transform.rotation);
-			Destroy(dirt, 0.25f);
+			GameObject impact = (GameObject) Instantiate(prefabDirt, hit.point, transform.rotation);
+			Destroy(impact, 0.25f);
 		}
 		if (hit.collider.tag == "metal")
 		{
-			GameObject dirt = (GameObject) Instantiate(prefabmetal, hit.point, transform.rotation);
-			Destroy(dirt, 0.25f);
+			GameObject impact = (GameObject) Instantiate(prefabmetal, hit.point, transform.rotation);
+			Destroy(impact, 0.25f);
 		}
 		if (hit.collider.tag == "wood")
 		{
-			GameObject dirt = (GameObject) Instantiate(prefabwood, hit.point, transform.rotation);
-			Destroy(dirt, 0.25f);
+			GameObject impact = (GameObject) Instantiate(prefabwood, hit.point, transform.rotation);
+			Destroy(impact, 0.25f);
 		}
 		if (hit.collider.tag == "concrete")
 		{
-			GameObject dirt = (GameObject) Instantiate(prefabconcrete, hit.point, transform.rotation);
-			Destroy(dirt, 0.25f);
+			GameObject impact = (GameObject) Instantiate(prefabconcrete, hit.point, transform.rotation);
+			Destroy(impact, 0.25f);
 		}
 		// Each tag group needs the matching BodyPartHit, BodyPartHitR or BodyPartHitL component on
 		// the hit collider.
