@@ -156,8 +156,8 @@ public class StaticEnemyAI1 : MonoBehaviour
 
         // Steps localSpeed units per second along the model's facing; at 5 and 60 fps that is
         // about 0.08 units per frame.
-        var forwardd = model.TransformDirection(0, 0, localSpeed);
-        GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z) + forwardd * Time.deltaTime);
+        var forward = model.TransformDirection(0, 0, localSpeed);
+        GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + forward * Time.deltaTime);
         model.GetComponent<Animation>().Play(runAnim.name);
 			
 		// Allows one pending ZombieRun per approach; Attack clears the flag.
@@ -217,8 +217,8 @@ public class StaticEnemyAI1 : MonoBehaviour
 		model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9);
 		model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
 
-		var forwardt = model.TransformDirection(0, 0, localSpeed);
-		GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z) + forwardt * Time.deltaTime);
+		var forward = model.TransformDirection(0, 0, localSpeed);
+		GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + forward * Time.deltaTime);
 		model.GetComponent<Animation>().Play(runAnim.name);
 		isZombieRun=false;
 		

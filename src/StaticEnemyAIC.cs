@@ -135,7 +135,7 @@ public class StaticEnemyAIC : MonoBehaviour
 				model.eulerAngles = new Vector3 (0, model.eulerAngles.y, 0);
 				Vector3 forward = model.TransformDirection (new Vector3 (0, 0, localSpeed ));
 				// Speed is per second: 5 units/s is about 0.083 units per frame at 60 fps.
-				GetComponent<Rigidbody>().MovePosition (new Vector3 (GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z) + forward * Time.deltaTime);
+				GetComponent<Rigidbody>().MovePosition (GetComponent<Rigidbody>().position + forward * Time.deltaTime);
 				My_Animator.SetBool ("run_attack", true);
 				// ZombieRun is scheduled once per chase. Attack clears the flag.
 				if (!isZombieRun)
@@ -171,7 +171,7 @@ public class StaticEnemyAIC : MonoBehaviour
 		model.rotation = Quaternion.Slerp (model.rotation, Quaternion.LookRotation (player.position - model.position), Time.deltaTime * 9);
 		model.eulerAngles = new Vector3 (0, model.eulerAngles.y, 0);
 		Vector3 forward = model.TransformDirection (new Vector3 (0, 0, localSpeed ));
-		GetComponent<Rigidbody>().MovePosition (new Vector3 (GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z) + forward * Time.deltaTime);
+		GetComponent<Rigidbody>().MovePosition (GetComponent<Rigidbody>().position + forward * Time.deltaTime);
 		My_Animator.SetBool ("attack", true);
 		isZombieRun = false;
 		// Limits the attack sound to one every 1.2 s. ZombieHitPlayer clears the flag.
