@@ -56,7 +56,7 @@ namespace UnityEngine
 			foreach (var child in source.transform.children)
 			{
 				Transform copy = Copy(child.gameObject, child.gameObject.name, map).transform;
-				copy.up = clone.transform;
+				copy.parentTransform = clone.transform;
 				clone.transform.children.Add(copy);
 			}
 			return clone;
@@ -191,19 +191,19 @@ namespace UnityEngine
 	{
 		internal Vector3 localPosition;
 		internal Quaternion localRotation = Quaternion.identity;
-		internal Transform up;
+		internal Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
 
 		/// <summary>Setting it keeps the world position and rotation.</summary>
 		public Transform parent
 		{
-			get => up;
+			get => parentTransform;
 			set
 			{
 				Vector3 p = position;
 				Quaternion r = rotation;
-				up?.children.Remove(this);
-				up = value;
+				parentTransform?.children.Remove(this);
+				parentTransform = value;
 				value?.children.Add(this);
 				position = p;
 				rotation = r;
@@ -212,14 +212,14 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get => up is null ? localPosition : up.position + up.rotation * localPosition;
-			set => localPosition = up is null ? value : Quaternion.Inverse(up.rotation) * (value - up.position);
+			get => parentTransform is null ? localPosition : parentTransform.position + parentTransform.rotation * localPosition;
+			set => localPosition = parentTransform is null ? value : Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position);
 		}
 
 		public Quaternion rotation
 		{
-			get => up is null ? localRotation : up.rotation * localRotation;
-			set => localRotation = up is null ? value : Quaternion.Inverse(up.rotation) * value;
+			get => parentTransform is null ? localRotation : parentTransform.rotation * localRotation;
+			set => localRotation = parentTransform is null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
 		}
 
 		public Vector3 eulerAngles

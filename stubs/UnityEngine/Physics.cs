@@ -18,7 +18,7 @@ namespace UnityEngine
 		public Vector3 center;
 		internal Vector3? lastCenter;
 
-		internal Vector3 Centre => transform.position + transform.rotation * center;
+		internal Vector3 WorldCenter => transform.position + transform.rotation * center;
 
 		// A clone starts its own path where it is put, not where the original last was.
 		internal override Component Clone(GameObject to)
@@ -116,9 +116,9 @@ namespace UnityEngine
 			float nearest = float.PositiveInfinity;
 			foreach (var sphere in Colliders())
 			{
-				Vector3 fromCentre = origin - sphere.Centre;
-				float b = Vector3.Dot(fromCentre, dir);
-				float c = Vector3.Dot(fromCentre, fromCentre) - sphere.radius * sphere.radius;
+				Vector3 fromCenter = origin - sphere.WorldCenter;
+				float b = Vector3.Dot(fromCenter, dir);
+				float c = Vector3.Dot(fromCenter, fromCenter) - sphere.radius * sphere.radius;
 				if (c < 0 || b * b - c < 0)
 					continue;
 				float distance = -b - (float)Math.Sqrt(b * b - c);
@@ -126,7 +126,7 @@ namespace UnityEngine
 					continue;
 				nearest = distance;
 				Vector3 point = origin + dir * distance;
-				hitInfo = new RaycastHit { point = point, normal = (point - sphere.Centre).normalized, distance = distance, collider = sphere };
+				hitInfo = new RaycastHit { point = point, normal = (point - sphere.WorldCenter).normalized, distance = distance, collider = sphere };
 			}
 			return hitInfo.collider != null;
 		}
@@ -154,7 +154,7 @@ namespace UnityEngine
 			}
 			var colliders = Colliders();
 			var bodies = colliders.Select(c => c.Body).ToList();
-			var to = colliders.Select(c => c.Centre).ToList();
+			var to = colliders.Select(c => c.WorldCenter).ToList();
 			var from = colliders.Select((c, i) => c.lastCenter ?? to[i]).ToList();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
