@@ -10,7 +10,7 @@ public static class PlayLevel
 {
 	public static void Build()
 	{
-		GameObject truck = Make("L200-FBX", new Vector3(0, 0, 0), null, "Player1");
+		GameObject truck = Make("L200-FBX", Vector3.zero, null, "Player1");
 		Sphere(truck, 1.5f);
 		truck.AddComponent<Rigidbody>().useGravity = false;
 		truck.AddComponent<FPSInputController>();
@@ -21,7 +21,7 @@ public static class PlayLevel
 		Make("BulletCube", new Vector3(0, 0, 1.5f), truck.transform);
 		Sphere(Make("playerLeft", new Vector3(-3, 0, 0), truck.transform, "Playerleft"), 1);
 		Sphere(Make("playerRight", new Vector3(3, 0, 0), truck.transform, "Playerright"), 1);
-		Make("Player", new Vector3(0, 0, 0), truck.transform);
+		Make("Player", Vector3.zero, truck.transform);
 
 		// The gun; its muzzle is where an enemy charging the truck runs into the slow bullets.
 		GameObject gunObject = Make("Gun", new Vector3(0, 0, 1), truck.transform);
@@ -44,7 +44,7 @@ public static class PlayLevel
 		bullet.AddComponent<BulletJS>().bloodPrefab = gun.bloodPrefab;
 		gun.bulletPrefab = bullet.AddComponent<Rigidbody>();
 
-		GameObject hud = Make("GameController", new Vector3(0, 0, 0));
+		GameObject hud = Make("GameController", Vector3.zero);
 		hud.AddComponent<AudioSource>();
 		var game = hud.AddComponent<GameController>();
 		game.clockBG = Art("clockBG");
@@ -55,7 +55,7 @@ public static class PlayLevel
 		game.gameOver = Art("gameOver");
 		game.Blood = Art("Blood");
 		game.guiSkin = new GUISkin { customStyles = new[] { new GUIStyle(), new GUIStyle(), new GUIStyle(), new GUIStyle(), new GUIStyle() } };
-		game.Disable_Control = Make("Disable_Control", new Vector3(0, 0, 0));
+		game.Disable_Control = Make("Disable_Control", Vector3.zero);
 
 		// One enemy of each side, its AI off until its CodeActivation wakes it.
 		Side("EnemyC", 0, "Enemy", typeof(StaticEnemyAIC), typeof(CodeActivation), typeof(BodyPartHit));
@@ -98,7 +98,7 @@ public static class PlayLevel
 			Sphere(Make("Surface_" + surfaces[i], new Vector3(across[i], 0, 30), null, surfaces[i]), 2);
 
 		// The wave spawner, its twelve enemy prefabs and its eighteen spawn points.
-		var waves = Make("WaveSpawner", new Vector3(0, 0, 0)).AddComponent<WaveSpawner>();
+		var waves = Make("WaveSpawner", Vector3.zero).AddComponent<WaveSpawner>();
 		for (int i = 1; i <= 12; i++)
 		{
 			GameObject prefab = Prefab("WaveEnemy" + i);
@@ -121,7 +121,7 @@ public static class PlayLevel
 
 	static GameObject Prefab(string name)
 	{
-		GameObject g = Make(name, new Vector3(0, 0, 0));
+		GameObject g = Make(name, Vector3.zero);
 		Host.MakePrefab(g);
 		return g;
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-/// <summary>The rules and branches that the jobs rest on, grouped by part.</summary>
+/// <summary>The rules and branches that the gameplay rests on, grouped by part.</summary>
 public class GunRules
 {
 	[Fact]

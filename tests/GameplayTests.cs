@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 using static Game;
 
-/// <summary>One test for each job of the game, through the play level and the program's input.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, through the play level and the program's input.</summary>
+public class GameplayTests
 {
 	[Fact]
 	public void Drive_moves_and_jumps_the_truck()
@@ -45,11 +45,11 @@ public class JobTests
 		Begin();
 		Play("1 Fire", "1");
 		Play("60 Reload Fire");
-		Assert.Equal(30, Gun.bulletCount);
+		Assert.Equal(Gun.bulletCapacity, Gun.bulletCount);
 		Assert.True(Get<Animation>("WeaponAnimation").IsPlaying("Reload"));
 		Assert.Equal("reload", Host.Sounds.Last());
 		Play("60 Fire");
-		Assert.True(Gun.bulletCount < 30);
+		Assert.True(Gun.bulletCount < Gun.bulletCapacity);
 	}
 
 	[Fact]
@@ -162,7 +162,7 @@ public class JobTests
 		Assert.Equal(291, Host.Gui.Single(e => e.name == "clockFG").rect.width, 0);
 		StaticEnemyAIleft.isDrawBloodTexture = true;
 		Play("1");
-		Assert.Contains(("Blood", new Rect(0, 0, 1920, 1080)), Host.Gui);
+		Assert.Contains(("Blood", new Rect(0, 0, Screen.width, Screen.height)), Host.Gui);
 		Play("10");
 		Assert.False(StaticEnemyAIleft.isDrawBloodTexture);
 		Assert.False(Drawn("Blood"));
